@@ -6,8 +6,7 @@ namespace GetInfo {
 	
 	class MainClass {
 		private static void DeviceDataReceived(byte[] data) {
-			string st = ByteArrayToString(data);
-			Console.WriteLine(st);
+			Console.WriteLine(ByteArrayToString(data));
 		}
 
 		private static void DeviceOnDisConnected() {
